@@ -23,8 +23,8 @@ namespace IronCore4Player
 
         // Player objects
         public Player player1, player2, player3, player4;
-        PlayerIndex indexPlayer1, indexPlayer2 = PlayerIndex.One, indexPlayer3 = PlayerIndex.Two,
-            indexPlayer4 = PlayerIndex.Three;
+        PlayerIndex indexPlayer1, indexPlayer2 = PlayerIndex.Two, indexPlayer3 = PlayerIndex.Three,
+            indexPlayer4 = PlayerIndex.Four;
         /// <summary>
         /// Static so the pause screen can read which pad pressed Start.
         /// </summary>
@@ -2612,6 +2612,7 @@ namespace IronCore4Player
                             if (x is Boss)
                             {
                                 Bomb = true;
+                                BombPosition = x.position;
                                 particleSys.LgExplosion.AddParticles(x.position);
                                 bossInPlay = false;
                             }
@@ -2916,7 +2917,7 @@ namespace IronCore4Player
 
         // Stub function that is called in case we want to reset the spawn time of
         // an enemy
-        private void SpawnReset(int time, int min, int max)
+        private void SpawnReset(ref int time, int min, int max)
         {
             time = GameData.Random.Next(min, max);
         }
@@ -3014,7 +3015,7 @@ namespace IronCore4Player
                         // Spawn the ship
                         EnemySpawn(freeE1, MaxE1);
                         // Reset the spawn time for variable difficulty
-                        SpawnReset(E1SpawnTime, E1SpawnMin, E1SpawnMax);
+                        SpawnReset(ref E1SpawnTime, E1SpawnMin, E1SpawnMax);
                         break;
                     case 1:
                         // Decrease E2 Spawn Time
@@ -3027,7 +3028,7 @@ namespace IronCore4Player
                         // Spawn the ship
                         EnemySpawn(freeE2, MaxE2);
                         // Reset the spawn time for variable difficulty
-                        SpawnReset(E2SpawnTime, E2SpawnMin, E2SpawnMax);
+                        SpawnReset(ref E2SpawnTime, E2SpawnMin, E2SpawnMax);
                         break;
                     case 2:
                         // Decrease E3 Spawn Time
@@ -3040,7 +3041,7 @@ namespace IronCore4Player
                         // Spawn the ship
                         EnemySpawn(freeE3, MaxE3);
                         // Reset the spawn time for variable difficulty
-                        SpawnReset(E3SpawnTime, E3SpawnMin, E3SpawnMax);
+                        SpawnReset(ref E3SpawnTime, E3SpawnMin, E3SpawnMax);
                         break;
                     case 3:
                         // Decrease E4 Spawn Time
@@ -3053,7 +3054,7 @@ namespace IronCore4Player
                         // Spawn the ship
                         EnemySpawn(freeE4, MaxE4);
                         // Reset the spawn time for variable difficulty
-                        SpawnReset(E4SpawnTime, E4SpawnMin, E4SpawnMax);
+                        SpawnReset(ref E4SpawnTime, E4SpawnMin, E4SpawnMax);
                         break;
                     case 4:
                         // Decrease E5 Spawn Time
@@ -3066,7 +3067,7 @@ namespace IronCore4Player
                         // Spawn the ship
                         EnemySpawn(freeE5, MaxE5);
                         // Reset the spawn time for variable difficulty
-                        SpawnReset(E5SpawnTime, E5SpawnMin, E5SpawnMax);
+                        SpawnReset(ref E5SpawnTime, E5SpawnMin, E5SpawnMax);
                         break;
                     case 5:
                         // Decrease E6 Spawn Time
@@ -3079,7 +3080,7 @@ namespace IronCore4Player
                         // Spawn the ship
                         EnemySpawn(freeE6, MaxE6);
                         // Reset the spawn time for variable difficulty
-                        SpawnReset(E6SpawnTime, E6SpawnMin, E6SpawnMax);
+                        SpawnReset(ref E6SpawnTime, E6SpawnMin, E6SpawnMax);
                         break;
                     case 6:
                         // Decrease E7 Spawn Time
@@ -3090,7 +3091,7 @@ namespace IronCore4Player
                             // Spawn the ship
                             EnemySpawn(freeE7, MaxE7);
                             // Reset the spawn time for variable difficulty
-                            SpawnReset(E7SpawnTime, E7SpawnMin, E7SpawnMax);
+                            SpawnReset(ref E7SpawnTime, E7SpawnMin, E7SpawnMax);
                         }
                         break;
                 }

@@ -6,9 +6,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
-using IronCoreLibrary;
 using EasyStorage;
 
 namespace IronCore4Player
@@ -161,7 +158,7 @@ namespace IronCore4Player
                 // Alpha follows the brightness too, so the text fades in and out. The shadow stays
                 // black, with its opacity tied to the same pulse.
                 pulsateColor = new Color(newColor, newColor, newColor, newColor);
-                shadowPulsate = new Color(0, 0, 0, newColor);
+                shadowPulsate = new Color((byte)0, (byte)0, (byte)0, newColor);
 
                 // update the input states
                 inputState.Update();
@@ -241,12 +238,13 @@ namespace IronCore4Player
             // draw. Slot 1 holds the displacement map, and slot 0 is the sprite's own texture.
             spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend); // for the refractive background
 
-            // use the waterfall texture in order to create our refractive effect
-            Game.GraphicsDevice.Textures[1] = waterfallTexture;
             //apply new values
             refractionEffect.Parameters["DisplacementScroll"].SetValue(GameData.MoveInCircle(gameTime, 1.5f));
             //tell the graphics card to start using it
             refractionEffect.CurrentTechnique.Passes[0].Apply();
+            // use the waterfall texture in order to create our refractive effect (after Apply,
+            // which binds the effect's own textures)
+            Game.GraphicsDevice.Textures[1] = waterfallTexture;
 
             spriteBatch.Draw(background, Vector2.Zero, Color.White);
 

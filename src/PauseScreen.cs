@@ -5,8 +5,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Input.Touch;
 
 namespace IronCore4Player
@@ -161,7 +159,7 @@ namespace IronCore4Player
             this.player4 = inGameScreen.player4;
 
             this.delayTimer = .5;
-            this.controllerDelay = 1;
+            this.controllerDelay = 1000;
 
             this.controllerName = null;
 
@@ -202,8 +200,8 @@ namespace IronCore4Player
                     this.kills[3] = player4.kills.ToString();
                 }
 
-                // ElapsedGameTime is in milliseconds, so a delay of 1 runs out on the first Active
-                // update. At 60 frames a second that update takes about 16.7 ms.
+                // ElapsedGameTime is in milliseconds, so the delay of 1000 lasts one second of
+                // Active updates, longer than the press that opened the pause.
                 this.controllerDelay -= gameTime.ElapsedGameTime.TotalMilliseconds;
                 if (controllerDelay < 0 &&
                     CurrentGamePadState.IsButtonDown(Buttons.Start) &&
@@ -254,7 +252,7 @@ namespace IronCore4Player
                         // These values are set for the next pause: the next pause starts in
                         // FadeIn, with its button delay restored.
                         PauseScreen.currState = PauseScreen.ScreenState.FadeIn;
-                        this.controllerDelay = 1;
+                        this.controllerDelay = 1000;
                         if (!gameQuit)
                         {
                             // Resuming only clears the paused flag, and the game screen takes

@@ -345,14 +345,15 @@ namespace IronCore4Player
                 // effect samples.
                 spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
 
-                Game.GraphicsDevice.Textures[1] = waterfallTexture;
-
                 // DisplacementScroll moves in a circle over time, which makes the shield's
                 // distortion shimmer.
                 refractionEffect.Parameters["DisplacementScroll"]
                     .SetValue(GameData.MoveInCircle(gameTime, 1.0f));
 
                 refractionEffect.CurrentTechnique.Passes[0].Apply();
+
+                // Set after Apply, which binds the effect's own textures.
+                Game.GraphicsDevice.Textures[1] = waterfallTexture;
 
                 spriteBatch.Draw(shieldTexture, position, null,
                     Color.White, rotation,
