@@ -22,7 +22,7 @@ namespace IronCore4Player.Tests
     /// </summary>
     public sealed class GameRun : DrawableGameComponent
     {
-        const int FrameLimit = 60 * 120;
+        const int FrameLimit = 60 * 180;
 
         readonly Stack<IEnumerator<object>> script = new Stack<IEnumerator<object>>();
         object waitingFor;

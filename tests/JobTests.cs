@@ -150,19 +150,21 @@ namespace IronCore4Player.Tests
         [Fact]
         public void PlayMovesAndFiresTheShipAndKillsEnemiesForScore()
         {
-            GameRun.Play(1, Script);
+            GameRun.Play(2, Script);
 
             IEnumerable<object> Script(GameRun run)
             {
-                yield return ToGame(0);
+                yield return ToGame(0, 1);
                 InGameScreen inGame = InGame(run);
                 Player ship = inGame.player1;
-                float startX = ship.position.X;
+                float startX = ship.position.X, otherX = inGame.player2.position.X;
 
+                // Each pad flies its own ship.
                 GamePadStandIn.LeftStick(0, 1, 0);
                 yield return 20;
                 GamePadStandIn.LeftStick(0, 0, 0);
                 Assert.True(ship.position.X > startX + 50);
+                Assert.Equal(otherX, inGame.player2.position.X);
 
                 yield return GameRun.Tap(0, Buttons.RightTrigger);
                 Bullet shot = ship.laserArray.Single(b => b.alive);
@@ -204,6 +206,137 @@ namespace IronCore4Player.Tests
                 yield return GameRun.Tap(0, Buttons.B);
                 yield return OnScreen(ScreenManager.Screen.MainMenu);
                 Assert.False(GameData.IndexSet);
+            }
+        }
+        [Fact]
+        public void GameOverShowsTheScoresAndStartPutsThemInTheSavedTable()
+        {
+            Guide.IsTrialMode = false;
+            string saves = GameRun.NewFolder();
+            int score = 0, kills = 0;
+
+            GameRun.Play(1, Script, saves);
+
+            // Three lines an entry: name, score, kills.
+            string[] lines = File.ReadAllLines(ScoreFile(saves));
+            Assert.Equal(30, lines.Length);
+            int rank = Array.IndexOf(lines, score.ToString()) / 3;
+            Assert.Equal(new[] { "Player 1", score.ToString(), kills.ToString() }, lines.Skip(rank * 3).Take(3));
+
+            IEnumerable<object> Script(GameRun run)
+            {
+                yield return ToGame(0);
+                Player ship = InGame(run).player1;
+                // Score a kill, then ram the enemies until they have destroyed the ship.
+                yield return FightUntil(run, 0, ship, () => ship.kills > 0);
+                yield return FightUntil(run, 0, ship, () => ScreenManager.currScreen == ScreenManager.Screen.GameOver, false);
+                score = ship.score;
+                kills = ship.kills;
+                yield return 5;
+                GameOverScreen gameOver = Screen<GameOverScreen>(run, "gameOverScreen");
+                Assert.Equal("Player 1", gameOver.playerNames[0]);
+                Assert.Equal(score.ToString(), GameRun.Field<string[]>(gameOver, "scores")[0]);
+                Assert.Equal(kills.ToString(), GameRun.Field<string[]>(gameOver, "kills")[0]);
+
+                yield return GameRun.Tap(0, Buttons.Start);
+                yield return OnScreen(ScreenManager.Screen.HighScores);
+                Assert.Contains(score, Table(run).Score);
+            }
+        }
+
+        [Fact]
+        public void HighScoresShowTheTableAndAReturnsToTheMenu()
+        {
+            Guide.IsTrialMode = false;
+
+            GameRun.Play(1, Script);
+
+            IEnumerable<object> Script(GameRun run)
+            {
+                yield return OpenMenu(0);
+                yield return GameRun.Tap(0, Buttons.LeftThumbstickDown);
+                yield return GameRun.Tap(0, Buttons.A);
+                yield return Until(() => ScreenManager.currScreen == ScreenManager.Screen.HighScores
+                    && HighScoreScreen.currState == HighScoreScreen.ScreenState.Active);
+                Assert.Equal(new[] { 5000, 4000, 3000, 2000, 1000, 900, 800, 700, 500, 100 }, Table(run).Score);
+                yield return run.Capture();
+                // The table's own background, not the purchase image.
+                Color seen = run.PixelAt(100, 600);
+                Assert.True(seen.B > seen.G);
+
+                yield return GameRun.Tap(0, Buttons.A);
+                yield return OnScreen(ScreenManager.Screen.MainMenu);
+            }
+        }
+
+        [Fact]
+        public void SavedScoresAreReadWhenTheDeviceIsChosen()
+        {
+            Guide.IsTrialMode = false;
+            string saves = GameRun.NewFolder();
+            Directory.CreateDirectory(Path.GetDirectoryName(ScoreFile(saves)));
+            File.WriteAllLines(ScoreFile(saves), Enumerable.Range(0, 10)
+                .SelectMany(i => new[] { "Saved" + i, (9000 - i * 10).ToString(), (90 - i).ToString() }));
+
+            GameRun.Play(1, Script, saves);
+
+            IEnumerable<object> Script(GameRun run)
+            {
+                yield return Until(() => ScreenManager.currScreen == ScreenManager.Screen.MainMenu);
+                Assert.Equal("Nova", Table(run).PlayerName[0]);
+                yield return OpenMenu(0);
+                yield return Until(() => Global.SaveDevice != null);
+                yield return 1;
+                HighScoreScreen.HighScoreData table = Table(run);
+                Assert.Equal("Saved0", table.PlayerName[0]);
+                Assert.Equal(8910, table.Score[9]);
+                Assert.Equal(81, table.Kills[9]);
+            }
+        }
+
+        [Fact]
+        public void TrialCapsJoinsAtTwoAndStartAsksToSignInToBuy()
+        {
+            var output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                GameRun.Play(4, Script);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("Guide: sign-in asked for", output.ToString());
+            Assert.True(Guide.IsTrialMode);
+
+            IEnumerable<object> Script(GameRun run)
+            {
+                yield return ToLobby(0);
+                bool[] joined = GameRun.Field<bool[]>(typeof(PlayerSetupScreen), "playerJoined");
+                yield return GameRun.Tap(1, Buttons.A);
+                yield return GameRun.Tap(2, Buttons.A);
+                yield return GameRun.Tap(3, Buttons.A);
+                Assert.Equal(new[] { false, true, true, false }, joined);
+                yield return run.Capture();
+                // The empty first slot shows the purchase text.
+                Color seen = run.PixelAt(250, 200);
+                Assert.True(seen.R > 150 && seen.G > 120 && seen.B < 80);
+
+                yield return GameRun.Tap(3, Buttons.Start);
+                Assert.Contains("Guide: sign-in asked for", output.ToString());
+
+                // The high scores are a purchase image in the trial.
+                yield return GameRun.Tap(0, Buttons.B);
+                yield return OpenMenu(0);
+                yield return GameRun.Tap(0, Buttons.LeftThumbstickDown);
+                yield return GameRun.Tap(0, Buttons.A);
+                yield return Until(() => ScreenManager.currScreen == ScreenManager.Screen.HighScores
+                    && HighScoreScreen.currState == HighScoreScreen.ScreenState.Active);
+                yield return run.Capture();
+                seen = run.PixelAt(100, 600);
+                Assert.True(seen.G > seen.R && seen.G > seen.B);
             }
         }
     }

@@ -64,7 +64,26 @@ namespace IronCore4Player.Tests
 
         public static InGameScreen InGame(GameRun run)
         {
-            return GameRun.Field<InGameScreen>(GameRun.Field<ScreenManager>(run.Game1, "screenManager"), "inGameScreen");
+            return Screen<InGameScreen>(run, "inGameScreen");
+        }
+
+        public static T Screen<T>(GameRun run, string name)
+        {
+            return GameRun.Field<T>(GameRun.Field<ScreenManager>(run.Game1, "screenManager"), name);
+        }
+
+        public static HighScoreScreen.HighScoreData Table(GameRun run)
+        {
+            return GameRun.Field<HighScoreScreen.HighScoreData>(Screen<HighScoreScreen>(run, "highScoreScreen"), "data");
+        }
+
+        /// <summary>
+        /// The high-score file on the save device, a folder named after the program.
+        /// </summary>
+        public static string ScoreFile(string saveFolder)
+        {
+            return System.IO.Path.Combine(saveFolder, System.Reflection.Assembly.GetEntryAssembly().GetName().Name,
+                Global.containerName, Global.fileName_scoreSaves);
         }
 
         public static IEnumerable<EnemyShip> Enemies(InGameScreen inGame)
@@ -74,10 +93,10 @@ namespace IronCore4Player.Tests
         }
 
         /// <summary>
-        /// Flies the ship under the lowest enemy that still has health and fires at it, for as
-        /// many frames as it takes until done() holds.
+        /// Flies the ship under the lowest enemy that still has health, firing at it or ramming
+        /// it, for as many frames as it takes until done() holds.
         /// </summary>
-        public static IEnumerable<object> FightUntil(GameRun run, int pad, Player ship, Func<bool> done)
+        public static IEnumerable<object> FightUntil(GameRun run, int pad, Player ship, Func<bool> done, bool fire = true)
         {
             InGameScreen inGame = InGame(run);
             while (!done())
@@ -86,7 +105,7 @@ namespace IronCore4Player.Tests
                     .OrderByDescending(e => e.position.Y).FirstOrDefault();
                 float dx = target == null ? 0 : target.position.X - ship.position.X;
                 GamePadStandIn.LeftStick(pad, Math.Abs(dx) < 8 ? 0 : Math.Sign(dx), 0);
-                GamePadStandIn.RightTrigger(pad, run.Frame % 4 < 2 ? 1 : 0);
+                GamePadStandIn.RightTrigger(pad, fire && run.Frame % 4 < 2 ? 1 : 0);
                 yield return 1;
             }
             GamePadStandIn.LeftStick(pad, 0, 0);
