@@ -94,7 +94,9 @@ namespace IronCore4Player.Tests
                 yield return GameRun.Tap(0, Buttons.LeftThumbstickUp);
                 yield return GameRun.Tap(0, Buttons.A);
                 // The game ends by itself once the fade-out is over.
-                yield return Until(() => false);
+                yield return Until(() => GameData.GameQuit);
+                yield return 5;
+                Assert.Fail("the game went on after Quit");
             }
         }
 
