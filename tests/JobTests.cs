@@ -173,7 +173,7 @@ namespace IronCore4Player.Tests
                 float shotY = shot.position.Y;
                 yield return 5;
                 Assert.True(shot.position.Y < shotY - 40);
-                Assert.Empty(Enemies(inGame).Where(e => e.alive));
+                Assert.DoesNotContain(Enemies(inGame), e => e.alive);
 
                 // Enemies come after three seconds.
                 yield return Until(() => Enemies(inGame).Any(e => e.alive && e.position.Y > 0));
