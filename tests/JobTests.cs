@@ -255,11 +255,7 @@ namespace IronCore4Player.Tests
 
             IEnumerable<object> Script(GameRun run)
             {
-                yield return OpenMenu(0);
-                yield return GameRun.Tap(0, Buttons.LeftThumbstickDown);
-                yield return GameRun.Tap(0, Buttons.A);
-                yield return Until(() => ScreenManager.currScreen == ScreenManager.Screen.HighScores
-                    && HighScoreScreen.currState == HighScoreScreen.ScreenState.Active);
+                yield return ToHighScores(0);
                 Assert.Equal(new[] { 5000, 4000, 3000, 2000, 1000, 900, 800, 700, 500, 100 }, Table(run).Score);
                 yield return run.Capture();
                 // The table's own background, not the purchase image.
@@ -331,11 +327,7 @@ namespace IronCore4Player.Tests
 
                 // The high scores are a purchase image in the trial.
                 yield return GameRun.Tap(0, Buttons.B);
-                yield return OpenMenu(0);
-                yield return GameRun.Tap(0, Buttons.LeftThumbstickDown);
-                yield return GameRun.Tap(0, Buttons.A);
-                yield return Until(() => ScreenManager.currScreen == ScreenManager.Screen.HighScores
-                    && HighScoreScreen.currState == HighScoreScreen.ScreenState.Active);
+                yield return ToHighScores(0);
                 yield return run.Capture();
                 seen = run.PixelAt(100, 600);
                 Assert.True(seen.G > seen.R && seen.G > seen.B);

@@ -40,6 +40,15 @@ namespace IronCore4Player.Tests
             yield return 5;
         }
 
+        public static IEnumerable<object> ToHighScores(int pad)
+        {
+            yield return OpenMenu(pad);
+            yield return GameRun.Tap(pad, Buttons.LeftThumbstickDown);
+            yield return GameRun.Tap(pad, Buttons.A);
+            yield return Until(() => ScreenManager.currScreen == ScreenManager.Screen.HighScores
+                && HighScoreScreen.currState == HighScoreScreen.ScreenState.Active);
+        }
+
         /// <summary>
         /// Joins and readies the given pads in the lobby and waits out the countdown.
         /// </summary>
