@@ -52,6 +52,9 @@ namespace IronCore4Player
             starPos2 = new Vector2(0, -720);
             starSpeed = new Vector2(0, 0.5f);
 
+            // The nebula copies tile the same way as the stars.
+            cloudPos1 = Vector2.Zero;
+            cloudPos2 = new Vector2(0, -720);
             cloudSpeed = new Vector2(0, 0.6f);
 
             // An alpha of 65 draws the nebula faint over the stars.
@@ -66,8 +69,6 @@ namespace IronCore4Player
             starPos1 += starSpeed;
             starPos2 += starSpeed;
 
-            // Both cloud positions start at zero and move together, so the two nebula draws
-            // overlap instead of tiling.
             cloudPos1 += cloudSpeed;
             cloudPos2 += cloudSpeed;
 

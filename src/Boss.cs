@@ -554,7 +554,7 @@ namespace IronCore4Player
                 if (!b.alive)
                 {
                     b.alive = true;
-                    b.position = new Vector2(this.position.X + 20, this.position.Y + 20);
+                    b.position = new Vector2(this.position.X + 40, this.position.Y + 20);
                     b.speed = new Vector2(2, 5);
 
                     ScreenManager.laserEffect.Play();

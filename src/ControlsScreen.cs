@@ -37,7 +37,7 @@ namespace IronCore4Player
         public void LoadContent(Game Game)
         {
             currState = ScreenState.FadeIn;
-            alpha = 0f;
+            alpha = 1f;
             controls = Game.Content.Load<Texture2D>("Backgrounds/controlsScreen");
             delayTimer = 0.5f;
         }

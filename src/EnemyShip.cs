@@ -5,7 +5,7 @@ namespace IronCore4Player
 {
     /// <summary>
     /// A pooled enemy: it comes in from above the top edge, moves by its speed and dies once it
-    /// has left the bottom of the screen.
+    /// has left the bottom of the screen, or once a ram has taken all its health.
     /// </summary>
     public class EnemyShip : BasicObject
     {
@@ -57,8 +57,9 @@ namespace IronCore4Player
         {
             position += speed;
 
-            // Gone past the bottom edge: the screen puts it back in its pool.
-            if (position.Y > 720 + texture.Height / 2)
+            // Gone past the bottom edge, or rammed to 0 health: the screen puts it back in its
+            // pool.
+            if (position.Y > 720 + texture.Height / 2 || Health <= 0)
                 alive = false;
         }
 

@@ -58,7 +58,7 @@ namespace IronCore4Player
         public void LoadContent(Game Game, InGameScreen inGameScreen)
         {
             currState = ScreenState.FadeIn;
-            alpha = 0f;
+            alpha = 1f;
 
             background = Game.Content.Load<Texture2D>("Backgrounds/gameOverBg");
             purchaseBg = Game.Content.Load<Texture2D>("Backgrounds/trialOverScreen");
@@ -182,8 +182,8 @@ namespace IronCore4Player
             }
             else if (currState == ScreenState.FadeIn)
             {
-                // Alpha is 0 on entry, so the first Update drops below 0, clamps and switches
-                // straight to Active.
+                // Alpha is 1 on entry, so the screen fades in from black before it clamps at 0
+                // and switches to Active.
                 alpha -= 0.01f;
 
                 if (alpha < 0f)

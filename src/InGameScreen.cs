@@ -335,6 +335,7 @@ namespace IronCore4Player
                 freeBoss.Enqueue(bossArray[i]);
             }
             bossInPlay = false;
+            BossSpawnTime = 50000;
             #endregion
 
             #region Item Setup
@@ -1164,9 +1165,9 @@ namespace IronCore4Player
                         PlayerBulletCollision(B, player4);
                         CheckBombCollision(B, player4);
                     }
-                    // A boss that died this frame still gets one bullet update and one round of
-                    // hit checks before going back to the pool. Its lasers keep being drawn
-                    // afterwards by DrawEnemy.
+                    // A boss that died this frame still gets one bullet update before going back
+                    // to the pool; the hit checks pass over it, as it is dead. Its lasers keep
+                    // being drawn afterwards by DrawEnemy.
                     if (!B.alive)
                     {
                         // This is where the boss continues firing
@@ -2319,6 +2320,7 @@ namespace IronCore4Player
                                 if (enemyArray[i].Health <= 0)
                                 {
                                     Bomb = true;
+                                    BombPosition = enemyArray[i].position;
                                     particleSys.LgExplosion.AddParticles(enemyArray[i].position);
                                     bossInPlay = false;
                                 }
@@ -2331,8 +2333,8 @@ namespace IronCore4Player
                                 // health, and the enemy's health is set to 0. The shield can go
                                 // negative, e.g. 10 shield against 25 health leaves -15.
                                 player.shieldPts -= enemyArray[i].Health;
-                                // Health 0 alone does not clear alive here. The ship stays alive
-                                // until a bullet or bomb check in UpdateEnemy kills it.
+                                // Health 0 clears alive in the ship's next Update, in UpdateEnemy,
+                                // which puts it back in its pool.
                                 enemyArray[i].Health = 0;
                             }
 
@@ -2358,6 +2360,7 @@ namespace IronCore4Player
                                 if (enemyArray[i].Health <= 0)
                                 {
                                     Bomb = true;
+                                    BombPosition = enemyArray[i].position;
                                     particleSys.LgExplosion.AddParticles(enemyArray[i].position);
                                     bossInPlay = false;
                                 }
@@ -2579,7 +2582,7 @@ namespace IronCore4Player
             #region Lasers
             foreach (Bullet P1B in player.laserArray)
             {
-                if (P1B.alive)
+                if (P1B.alive && x.alive)
                 {
                     // Have to create a rectangle around the sprite, no new one is implemented
                     Rectangle bRect = P1B.CollisionRect;
@@ -2631,7 +2634,7 @@ namespace IronCore4Player
             #region Blue Weapons
             foreach (Bullet BW in player.blueArray)
             {
-                if (BW.alive)
+                if (BW.alive && x.alive)
                 {
                     // Have to create a rectangle around the sprite, no new one is implemented
                     Rectangle bRect = BW.CollisionRect;
@@ -2680,7 +2683,7 @@ namespace IronCore4Player
             #region Red Weapons
             foreach (Bullet RW in player.redArray)
             {
-                if (RW.alive)
+                if (RW.alive && x.alive)
                 {
                     // Have to create a rectangle around the sprite, no new one is implemented
                     Rectangle bRect = RW.CollisionRect;
@@ -2729,7 +2732,7 @@ namespace IronCore4Player
             #region Green Weapons
             foreach (Bullet GW in player.greenArray)
             {
-                if (GW.alive)
+                if (GW.alive && x.alive)
                 {
                     // Have to create a rectangle around the sprite, no new one is implemented
                     Rectangle bRect = GW.CollisionRect;
@@ -2762,7 +2765,7 @@ namespace IronCore4Player
             #region Yellow Weapons
             foreach (Bullet YW in player.yellowArray)
             {
-                if (YW.alive)
+                if (YW.alive && x.alive)
                 {
                     // Have to create a rectangle around the sprite, no new one is implemented
                     Rectangle bRect = YW.CollisionRect;
@@ -2816,7 +2819,7 @@ namespace IronCore4Player
         private void CheckBombCollision(EnemyShip x, Player player)
         {
             // Check against the screen's bomb
-            if (Bomb && BombDistance1(x.position) < 200)
+            if (Bomb && x.alive && BombDistance1(x.position) < 200)
             {
                 // Sound for the bomb
                 ScreenManager.ExplodeSound();
@@ -2835,7 +2838,7 @@ namespace IronCore4Player
 
             // The player's bomb kills regular enemies within 200 px and credits the kill to that
             // player.
-            if (player.Bomb && BombDistance2(x.position, player) < 200)
+            if (player.Bomb && x.alive && BombDistance2(x.position, player) < 200)
             {
                 // Sound For the bomb
                 ScreenManager.ExplodeSound();
@@ -3144,17 +3147,6 @@ namespace IronCore4Player
             {
                 player.Bomb = false;
                 player.BombTime = 1000;
-            }
-
-            // Enemies' Big Explosion Timer
-            if (Bomb)
-            {
-                BombTime -= gameTime.ElapsedGameTime.TotalMilliseconds;
-            }
-            if (BombTime <= 0)
-            {
-                Bomb = false;
-                BombTime = 1000;
             }
         }
 

@@ -46,15 +46,15 @@ namespace IronCore4Player
         }
 
         /// <summary>
-        /// position and speed are passed by value, so the clamped results never reach the caller.
+        /// position and speed are passed by reference, so the caller's player moves and keeps
+        /// the clamped results.
         /// </summary>
-        public void UpdatePlayerMovement(PlayerIndex playerIndex, Vector2 position, Vector2 speed)
+        public void UpdatePlayerMovement(PlayerIndex playerIndex, ref Vector2 position, ref Vector2 speed)
         {
             int i = (int)playerIndex;
 
-            // Reading the pad again here overwrites this frame's state, and the copy at the end
-            // makes last equal current, so IsNewButtonPress for this pad returns false until the
-            // next Update.
+            // Reading the pad again only refreshes this frame's state; the last state is left to
+            // Update, so IsNewButtonPress for this pad still sees new presses.
             CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
 
             // Used to compensate for inverted values in XNA thumsticks on Y axis
@@ -85,10 +85,6 @@ namespace IronCore4Player
             // Border Bottom
             if (position.Y > 550)
                 position.Y = 550;
-
-
-            //backup the gamestates
-            LastGamePadStates[i] = CurrentGamePadStates[i];
         }
 
         /// <summary>

@@ -108,7 +108,7 @@ namespace IronCore4Player
         {
             //make the current screen active
             currState = ScreenState.FadeIn;
-            alpha = 0f;
+            alpha = 1f;
 
             // load the textures
             background = Game.Content.Load<Texture2D>("Backgrounds/background");

@@ -93,9 +93,9 @@ namespace IronCore4Player
         public void LoadContent(Game Game, InGameScreen inGameScreen)
         {
             PauseScreen.currState = ScreenState.FadeIn;
-            // The fade-in counts alpha down from here. Starting at 0, the first FadeIn update
-            // drops it below zero and the screen goes Active at once.
-            this.alpha = 0;
+            // The fade-in counts alpha down from here. Starting at 1, the screen fades in from
+            // black before it goes Active.
+            this.alpha = 1;
 
             this.background = Game.Content.Load<Texture2D>("Backgrounds/pauseScreenBg");
 

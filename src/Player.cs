@@ -296,10 +296,14 @@ namespace IronCore4Player
             else if (hullPts <= 0)
             {
                 hullPts = 0;
-                isDestroyed = true;
 
-                InGameScreen.particleSys.ExplosionBlue.AddParticles(position);
-                ScreenManager.ExplodeSound();
+                // The explosion starts once, on the update the ship is destroyed.
+                if (!isDestroyed)
+                {
+                    InGameScreen.particleSys.ExplosionBlue.AddParticles(position);
+                    ScreenManager.ExplodeSound();
+                }
+                isDestroyed = true;
 
                 aliveFalseDelay -= gameTime.ElapsedGameTime.TotalMilliseconds;
                 if (aliveFalseDelay < 0)

@@ -75,7 +75,7 @@ namespace IronCore4Player
         public void LoadContent(Game Game)
         {
             currState = ScreenState.FadeIn;
-            alpha = 0;
+            alpha = 1;
             nameFont = Game.Content.Load<SpriteFont>("Fonts/font22");
             countFont = Game.Content.Load<SpriteFont>("Fonts/font32");
             background = Game.Content.Load<Texture2D>("Backgrounds/background");
@@ -169,11 +169,20 @@ namespace IronCore4Player
                     else
                         playerConnected[i] = false;
                     // A pad that is not connected can be neither joined nor ready, so both flags
-                    // are cleared together. A slot must be connected to join and joined to ready.
+                    // are cleared together, with the counts and the slot's InGame flag. A slot
+                    // must be connected to join and joined to ready.
                     if (playerConnected[i] == false)
                     {
+                        if (playerJoined[i])
+                            playersJoinedCount--;
+                        if (playerReady[i])
+                            playersReadyCount--;
                         playerJoined[i] = false;
                         playerReady[i] = false;
+                        if (i == 0) player1_InGame = false;
+                        else if (i == 1) player2_InGame = false;
+                        else if (i == 2) player3_InGame = false;
+                        else player4_InGame = false;
                     }
                 }
                 // Input is refreshed first so that IsNewButtonPress compares this frame's pad
@@ -184,8 +193,8 @@ namespace IronCore4Player
             }
             else if (currState == ScreenState.FadeIn)
             {
-                // LoadContent sets alpha to 0, so the first FadeIn update takes it below zero. It
-                // is then clamped and the screen becomes Active at once.
+                // LoadContent sets alpha to 1, so the screen fades in from black over about 100
+                // updates. It is then clamped and the screen becomes Active.
                 alpha -= 0.01f;
                 if (alpha < 0)
                 {

@@ -122,6 +122,14 @@ namespace IronCore4Player.Tests
                 Assert.True(joined[2]);
                 yield return GameRun.Tap(2, Buttons.B);
                 Assert.False(joined[2]);
+                // A ready pad that is unplugged leaves the game and frees its trial place.
+                yield return GameRun.Tap(2, Buttons.A);
+                yield return GameRun.Tap(2, Buttons.LeftShoulder);
+                GamePadStandIn.Detach(2);
+                yield return 5;
+                yield return GameRun.Tap(0, Buttons.A);
+                Assert.True(joined[0]);
+                yield return GameRun.Tap(0, Buttons.B);
 
                 yield return GameRun.Tap(1, Buttons.LeftShoulder);
                 int readyFrame = run.Frame;
@@ -168,6 +176,10 @@ namespace IronCore4Player.Tests
                 Assert.True(ship.position.X > startX + 50);
                 Assert.Equal(otherX, inGame.player2.position.X);
 
+                // The scrolling nebula tiles: its top edge looks as the middle does.
+                yield return run.Capture();
+                Assert.Equal(run.PixelAt(640, 4), run.PixelAt(640, 360));
+
                 yield return GameRun.Tap(0, Buttons.RightTrigger);
                 Bullet shot = ship.laserArray.Single(b => b.alive);
                 float shotY = shot.position.Y;
@@ -177,6 +189,8 @@ namespace IronCore4Player.Tests
 
                 // Enemies come after three seconds.
                 yield return Until(() => Enemies(inGame).Any(e => e.alive && e.position.Y > 0));
+                // The type that spawned waits its spawn gap before the next one.
+                Assert.Contains(new[] { "E1SpawnTime", "E2SpawnTime", "E3SpawnTime" }, name => GameRun.Field<int>(inGame, name) > 0);
                 yield return FightUntil(run, 0, ship, () => ship.kills > 0);
                 Assert.True(ship.score >= 115);
             }
@@ -190,13 +204,15 @@ namespace IronCore4Player.Tests
             IEnumerable<object> Script(GameRun run)
             {
                 yield return ToGame(0);
-                // The press that pauses is held a while, as a player holds it.
+                // The press that pauses is held on past the pause's fade-in, as a player may hold it.
                 GamePadStandIn.Press(0, Buttons.Start);
+                yield return Until(() => PauseScreen.currState == PauseScreen.ScreenState.Active);
                 yield return 10;
                 GamePadStandIn.Release(0, Buttons.Start);
-                yield return 90;
+                yield return 10;
                 Assert.True(GameData.GamePaused);
                 Assert.Equal(PauseScreen.ScreenState.Active, PauseScreen.currState);
+                yield return 50;
                 yield return GameRun.Tap(0, Buttons.Start);
                 yield return Until(() => !GameData.GamePaused);
 
@@ -240,9 +256,17 @@ namespace IronCore4Player.Tests
                 Assert.Equal(score.ToString(), GameRun.Field<string[]>(gameOver, "scores")[0]);
                 Assert.Equal(kills.ToString(), GameRun.Field<string[]>(gameOver, "kills")[0]);
 
+                yield return Until(() => GameOverScreen.currState == GameOverScreen.ScreenState.Active);
                 yield return GameRun.Tap(0, Buttons.Start);
                 yield return OnScreen(ScreenManager.Screen.HighScores);
                 Assert.Contains(score, Table(run).Score);
+
+                // Back at the menu the next game is set up afresh, its boss timer too.
+                yield return Until(() => HighScoreScreen.currState == HighScoreScreen.ScreenState.Active);
+                yield return GameRun.Tap(0, Buttons.A);
+                yield return OnScreen(ScreenManager.Screen.MainMenu);
+                yield return 1;
+                Assert.Equal(50000, GameRun.Field<int>(InGame(run), "BossSpawnTime"));
             }
         }
 

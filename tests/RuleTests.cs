@@ -57,6 +57,57 @@ namespace IronCore4Player.Tests
         }
 
         [Fact]
+        public void AnEnemyDiesOnceAndABossBlowsUpWhereItDies()
+        {
+            GameRun.Play(1, Script);
+
+            IEnumerable<object> Script(GameRun run)
+            {
+                yield return ToGame(0);
+                InGameScreen inGame = InGame(run);
+                Player ship = inGame.player1;
+                Queue<EnemyShip> pool = GameRun.Field<Queue<EnemyShip>>(inGame, "freeE1");
+
+                // Two lasers on one enemy in the same frame kill it once.
+                EnemyShip shot = Revive(pool.Dequeue(), new Vector2(640, 200));
+                Shoot(ship, shot);
+                Shoot(ship, shot);
+                yield return 1;
+                Assert.Equal(1, ship.kills);
+                Assert.Equal(1, GameRun.Field<int>(inGame, "totalKills"));
+
+                // A rammed enemy is destroyed and goes back to its pool.
+                EnemyShip rammed = Revive(pool.Dequeue(), ship.position);
+                yield return 1;
+                Assert.False(rammed.alive);
+                Assert.Contains(rammed, pool);
+
+                // A boss shot down sets off the screen bomb where it dies.
+                Boss boss = Revive(GameRun.Field<Queue<Boss>>(inGame, "freeBoss").Dequeue(), new Vector2(900, 250));
+                Shoot(ship, boss);
+                yield return 1;
+                Assert.False(boss.alive);
+                Assert.Equal(boss.position, GameRun.Field<Vector2>(inGame, "BombPosition"));
+            }
+
+            // Spawns a ship from its pool at a place, as EnemySpawn does.
+            static T Revive<T>(T enemy, Vector2 position) where T : EnemyShip
+            {
+                enemy.alive = true;
+                enemy.position = position;
+                enemy.Health = 1;
+                return enemy;
+            }
+
+            static void Shoot(Player ship, EnemyShip target)
+            {
+                Bullet laser = ship.freeP1Lasers.Dequeue();
+                laser.alive = true;
+                laser.position = target.position;
+            }
+        }
+
+        [Fact]
         public void MultiplierStepsWithTheKillStreak()
         {
             var seen = new List<int>();
