@@ -619,8 +619,8 @@ namespace IronCore4Player
                     CheckItemsCollision(player1);
 
                     // Player 1 Particle Manager
-                    particleSys.PlayerExhuast.AddParticles(new Vector2(player1.position.X + 13, player1.position.Y + 19));
-                    particleSys.PlayerExhuast.AddParticles(new Vector2(player1.position.X - 12, player1.position.Y + 19));
+                    particleSys.PlayerExhaust.AddParticles(new Vector2(player1.position.X + 13, player1.position.Y + 19));
+                    particleSys.PlayerExhaust.AddParticles(new Vector2(player1.position.X - 12, player1.position.Y + 19));
                     
                     // Limit the player from going outside the designated game screen
                     if (player1.position.Y > 519f)
@@ -687,8 +687,8 @@ namespace IronCore4Player
                     CheckItemsCollision(player2);
 
                     // Player 2 Particle Manager
-                    particleSys.PlayerExhuast.AddParticles(new Vector2(player2.position.X + 8, player2.position.Y + 19));
-                    particleSys.PlayerExhuast.AddParticles(new Vector2(player2.position.X - 7, player2.position.Y + 19));
+                    particleSys.PlayerExhaust.AddParticles(new Vector2(player2.position.X + 8, player2.position.Y + 19));
+                    particleSys.PlayerExhaust.AddParticles(new Vector2(player2.position.X - 7, player2.position.Y + 19));
                     
                     // Limit the player from going outside the designated game screen
                     if (player2.position.Y > 522.5f)
@@ -753,8 +753,8 @@ namespace IronCore4Player
                     CheckItemsCollision(player3);
 
                     // Player 3 Particle Manager
-                    particleSys.PlayerExhuast.AddParticles(new Vector2(player3.position.X + 18, player3.position.Y + 19));
-                    particleSys.PlayerExhuast.AddParticles(new Vector2(player3.position.X - 17, player3.position.Y + 19));
+                    particleSys.PlayerExhaust.AddParticles(new Vector2(player3.position.X + 18, player3.position.Y + 19));
+                    particleSys.PlayerExhaust.AddParticles(new Vector2(player3.position.X - 17, player3.position.Y + 19));
                     
                     // Limit the player from going outside the designated game screen
                     if (player3.position.Y > 522.5f)
@@ -819,8 +819,8 @@ namespace IronCore4Player
                     CheckItemsCollision(player4);
 
                     // Player 4 Particle Manager
-                    particleSys.PlayerExhuast.AddParticles(new Vector2(player4.position.X + 13, player4.position.Y + 19));
-                    particleSys.PlayerExhuast.AddParticles(new Vector2(player4.position.X - 12, player4.position.Y + 19));
+                    particleSys.PlayerExhaust.AddParticles(new Vector2(player4.position.X + 13, player4.position.Y + 19));
+                    particleSys.PlayerExhaust.AddParticles(new Vector2(player4.position.X - 12, player4.position.Y + 19));
                     
                     // Limit the player from going outside the designated game screen
                     if (player4.position.Y > 524f)
@@ -3482,8 +3482,8 @@ namespace IronCore4Player
             particleSys.LgExplosion.Enabled = false;
             particleSys.NormalLaserTrail.Visible = false;
             particleSys.NormalLaserTrail.Enabled = false;
-            particleSys.PlayerExhuast.Visible = false;
-            particleSys.PlayerExhuast.Enabled = false;
+            particleSys.PlayerExhaust.Visible = false;
+            particleSys.PlayerExhaust.Enabled = false;
             particleSys.RedAtoms.Visible = false;
             particleSys.RedAtoms.Enabled = false;
             particleSys.SmExplosion.Visible = false;
@@ -3506,8 +3506,8 @@ namespace IronCore4Player
             particleSys.LgExplosion.Enabled = true;
             particleSys.NormalLaserTrail.Visible = true;
             particleSys.NormalLaserTrail.Enabled = true;
-            particleSys.PlayerExhuast.Visible = true;
-            particleSys.PlayerExhuast.Enabled = true;
+            particleSys.PlayerExhaust.Visible = true;
+            particleSys.PlayerExhaust.Enabled = true;
             particleSys.RedAtoms.Visible = true;
             particleSys.RedAtoms.Enabled = true;
             particleSys.SmExplosion.Visible = true;

@@ -19,7 +19,7 @@ namespace IronCore4Player
         SmExplosionParticleSystem smExplosion;
 
         LaserTrailParticleSystem normalLaserTrail;
-        PlayerExhuastParticleSystem playerExhuast;
+        PlayerExhaustParticleSystem playerExhaust;
         BossFireParticleSystem bossfireTrail;
         BossFireGreenParticleSystem fireGreenTrail;
         BossFireYellowParticleSystem fireYellowTrail;
@@ -60,8 +60,8 @@ namespace IronCore4Player
             smExplosion = new SmExplosionParticleSystem(this.Game, 35);
             this.Game.Components.Add(smExplosion);
 
-            playerExhuast = new PlayerExhuastParticleSystem(this.Game, 100);
-            this.Game.Components.Add(playerExhuast);
+            playerExhaust = new PlayerExhaustParticleSystem(this.Game, 100);
+            this.Game.Components.Add(playerExhaust);
 
             normalLaserTrail = new LaserTrailParticleSystem(this.Game, 60);
             this.Game.Components.Add(normalLaserTrail);
@@ -136,9 +136,9 @@ namespace IronCore4Player
             get { return this.normalLaserTrail; }
         }
 
-        public PlayerExhuastParticleSystem PlayerExhuast
+        public PlayerExhaustParticleSystem PlayerExhaust
         {
-            get { return this.playerExhuast; }
+            get { return this.playerExhaust; }
         }
 
         public BossFireParticleSystem BossFireTrail

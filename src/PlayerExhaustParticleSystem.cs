@@ -8,9 +8,9 @@ namespace IronCore4Player
     /// <summary>
     /// The exhaust behind each ship, started at two points every frame: a few short-lived sparks.
     /// </summary>
-    public class PlayerExhuastParticleSystem : ParticleEngine
+    public class PlayerExhaustParticleSystem : ParticleEngine
     {
-        public PlayerExhuastParticleSystem(Game game, int howManyEffects)
+        public PlayerExhaustParticleSystem(Game game, int howManyEffects)
             : base(game, howManyEffects)
         {
         }
