@@ -2580,19 +2580,19 @@ namespace IronCore4Player
         private void PlayerBulletCollision(EnemyShip x, Player player)
         {
             #region Lasers
-            foreach (Bullet P1B in player.laserArray)
+            foreach (Bullet LW in player.laserArray)
             {
-                if (P1B.alive && x.alive)
+                if (LW.alive && x.alive)
                 {
                     // Have to create a rectangle around the sprite, no new one is implemented
-                    Rectangle bRect = P1B.CollisionRect;
+                    Rectangle bRect = LW.CollisionRect;
 
                     if (bRect.Intersects(x.CollisionRect))
                     {
                         // Damage, hit score and the hit sound apply on every overlap, before the
                         // death check.
                         x.Health -= player.laserDamage;
-                        particleSys.SmExplosion.AddParticles(P1B.position);
+                        particleSys.SmExplosion.AddParticles(LW.position);
                         AddDamageScore(player, player.multiplier);
                         ScreenManager.explo1.Play();
 
@@ -2625,8 +2625,8 @@ namespace IronCore4Player
 
                         // The laser is consumed whether or not it killed, and it goes back to the
                         // player's own laser pool.
-                        P1B.alive = false;
-                        player.freeP1Lasers.Enqueue(P1B);
+                        LW.alive = false;
+                        player.freeLasers.Enqueue(LW);
                     }
                 }
             }

@@ -51,7 +51,7 @@ namespace IronCore4Player
 		private Game Game;
 
         public int fireRate = 20;
-        public Queue<Bullet> freeP1Lasers;
+        public Queue<Bullet> freeLasers;
 
         public int blueDamage;
         public Bullet[] blueArray;
@@ -141,12 +141,12 @@ namespace IronCore4Player
             // Each weapon has a fixed pool whose size equals its fire rate. The pool size is the
             // most shots of that kind that can be in flight at once.
             laserArray = new Bullet[fireRate];
-            freeP1Lasers = new Queue<Bullet>(fireRate);
+            freeLasers = new Queue<Bullet>(fireRate);
 
             for (int i = 0; i < laserArray.Length; i++)
             {
                 laserArray[i] = new Bullet(Game, "Player/blueBullet");
-                freeP1Lasers.Enqueue(laserArray[i]);
+                freeLasers.Enqueue(laserArray[i]);
             }
 
             blueArray = new Bullet[blueFireRate];
@@ -424,9 +424,9 @@ namespace IronCore4Player
             // A bullet comes back to the queue only when it leaves the top of the screen (Y < 10).
             // A dequeued bullet that is still alive is dropped from the queue here, and it does
             // not come back.
-            for (int i = 0; i < fireRate && freeP1Lasers.Count > 0; i++)
+            for (int i = 0; i < fireRate && freeLasers.Count > 0; i++)
             {
-                Bullet bullet = freeP1Lasers.Dequeue();
+                Bullet bullet = freeLasers.Dequeue();
 
                 if (!bullet.alive)
                 {
@@ -559,7 +559,7 @@ namespace IronCore4Player
                     // count stays equal to the number of bullets not in flight.
                     if (!bullet.alive)
                     {
-                        freeP1Lasers.Enqueue(bullet);
+                        freeLasers.Enqueue(bullet);
                     }
                 }
             }

@@ -101,7 +101,7 @@ namespace IronCore4Player.Tests
 
             static void Shoot(Player ship, EnemyShip target)
             {
-                Bullet laser = ship.freeP1Lasers.Dequeue();
+                Bullet laser = ship.freeLasers.Dequeue();
                 laser.alive = true;
                 laser.position = target.position;
             }
