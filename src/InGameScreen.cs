@@ -2819,7 +2819,7 @@ namespace IronCore4Player
         private void CheckBombCollision(EnemyShip x, Player player)
         {
             // Check against the screen's bomb
-            if (Bomb && x.alive && BombDistance1(x.position) < 200)
+            if (Bomb && x.alive && ScreenBombDistance(x.position) < 200)
             {
                 // Sound for the bomb
                 ScreenManager.ExplodeSound();
@@ -2838,7 +2838,7 @@ namespace IronCore4Player
 
             // The player's bomb kills regular enemies within 200 px and credits the kill to that
             // player.
-            if (player.Bomb && x.alive && BombDistance2(x.position, player) < 200)
+            if (player.Bomb && x.alive && PlayerBombDistance(x.position, player) < 200)
             {
                 // Sound For the bomb
                 ScreenManager.ExplodeSound();
@@ -2848,7 +2848,7 @@ namespace IronCore4Player
                     // Bosses take falloff damage of 200 minus the distance, truncated to int. At
                     // 50 px that is 150 damage, and at 199.9 px it is 1. The check repeats every
                     // frame the bomb is active.
-                    x.Health -= (200 - (int)BombDistance2(x.position, player));
+                    x.Health -= (200 - (int)PlayerBombDistance(x.position, player));
 
                     if (x.Health <= 0)
                     {
@@ -3150,32 +3150,20 @@ namespace IronCore4Player
             }
         }
 
-        // For calculating distance between the bomb and the enemy position
-        private double BombDistance1(Vector2 pos1)
+        // For calculating distance between the screen bomb and the enemy position
+        private double ScreenBombDistance(Vector2 position)
         {
-            double x;
-            Vector2 pos2 = BombPosition;
-
-
             // Euclidean distance. Comparing against the squared radius (40000) would give the same
             // result without the square root.
-            x = Math.Sqrt(((pos2.X - pos1.X) * (pos2.X - pos1.X) +
-                 (pos2.Y - pos1.Y) * (pos2.Y - pos1.Y)));
-
-            return x;
+            return Math.Sqrt((BombPosition.X - position.X) * (BombPosition.X - position.X) +
+                 (BombPosition.Y - position.Y) * (BombPosition.Y - position.Y));
         }
 
-        // For calculating distance between the bomb and the player position
-        private double BombDistance2(Vector2 pos1, Player player)
+        // For calculating distance between the player's bomb and the enemy position
+        private double PlayerBombDistance(Vector2 position, Player player)
         {
-            double x;
-            Vector2 pos2 = player.BombPosition;
-
-
-            x = Math.Sqrt(((pos2.X - pos1.X) * (pos2.X - pos1.X) +
-                 (pos2.Y - pos1.Y) * (pos2.Y - pos1.Y)));
-
-            return x;
+            return Math.Sqrt((player.BombPosition.X - position.X) * (player.BombPosition.X - position.X) +
+                 (player.BombPosition.Y - position.Y) * (player.BombPosition.Y - position.Y));
         }
         #endregion
 
