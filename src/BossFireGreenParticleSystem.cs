@@ -44,7 +44,7 @@ namespace IronCore4Player
 
         protected override void InitializeParticle(Particle p, Vector2 where)
         {
-            base.InitializeParticle(p, @where);
+            base.InitializeParticle(p, where);
             // This will set the particles velocity to 0 at the end of its life.
             p.Acceleration = -p.Velocity / p.Lifetime;
         }

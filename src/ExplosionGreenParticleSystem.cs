@@ -45,7 +45,7 @@ namespace IronCore4Player
 
         protected override void InitializeParticle(Particle p, Vector2 where)
         {
-            base.InitializeParticle(p, @where);
+            base.InitializeParticle(p, where);
             // Velocity decays linearly to zero, so fragments stop at the end of their life instead
             // of drifting away.
             p.Acceleration = -p.Velocity / p.Lifetime;

@@ -44,7 +44,7 @@ namespace IronCore4Player
 
         protected override void InitializeParticle(Particle p, Vector2 where)
         {
-            base.InitializeParticle(p, @where);
+            base.InitializeParticle(p, where);
             // Each fragment decelerates to a stop exactly when its life ends.
             p.Acceleration = -p.Velocity / p.Lifetime;
         }

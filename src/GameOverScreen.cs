@@ -300,9 +300,7 @@ namespace IronCore4Player
         /// </summary>
         private Vector2 GetStringOrigin(SpriteFont font, string theString)
         {
-            Vector2 finalVect = new Vector2(font.MeasureString(theString).X / 2, 0f);
-
-            return finalVect;
+            return new Vector2(font.MeasureString(theString).X / 2, 0f);
         }
 
         /// <summary>

@@ -347,9 +347,7 @@ namespace IronCore4Player
         private Vector2 GetStringOrigin(SpriteFont font, string theString)
         {
             // Half the string width, so the text is centered on the x of the given position.
-            Vector2 theOrigin = new Vector2(
-                font.MeasureString(theString).X / 2f, 0);
-            return theOrigin;
+            return new Vector2(font.MeasureString(theString).X / 2f, 0);
         }
 
         // Loads saved data from file...

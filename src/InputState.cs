@@ -55,7 +55,7 @@ namespace IronCore4Player
 
             // Reading the pad again only refreshes this frame's state; the last state is left to
             // Update, so IsNewButtonPress for this pad still sees new presses.
-            CurrentGamePadStates[i] = GamePad.GetState((PlayerIndex)i);
+            CurrentGamePadStates[i] = GamePad.GetState(playerIndex);
 
             // Used to compensate for inverted values in XNA thumsticks on Y axis
             Vector2 flip = new Vector2(1, -1);

@@ -336,9 +336,7 @@ namespace IronCore4Player
         /// </summary>
         private Vector2 GetStringOrigin(SpriteFont font, string theString)
         {
-            Vector2 origin = new Vector2(font.MeasureString(theString).X / 2, 0);
-
-            return origin;
+            return new Vector2(font.MeasureString(theString).X / 2, 0);
         }
 
         private void ManagePlayerNames()
@@ -351,7 +349,7 @@ namespace IronCore4Player
                 {
                     if (Gamer.SignedInGamers[PlayerIndex.One] != null)
                     {
-                        this.playerNames[0] = Gamer.SignedInGamers[PlayerIndex.One].Gamertag.ToString();
+                        this.playerNames[0] = Gamer.SignedInGamers[PlayerIndex.One].Gamertag;
                     }
                     else
                     {
@@ -362,7 +360,7 @@ namespace IronCore4Player
                 {
                     if (Gamer.SignedInGamers[PlayerIndex.Two] != null)
                     {
-                        this.playerNames[1] = Gamer.SignedInGamers[PlayerIndex.Two].Gamertag.ToString();
+                        this.playerNames[1] = Gamer.SignedInGamers[PlayerIndex.Two].Gamertag;
                     }
                     else
                     {
@@ -373,7 +371,7 @@ namespace IronCore4Player
                 {
                     if (Gamer.SignedInGamers[PlayerIndex.Three] != null)
                     {
-                        this.playerNames[2] = Gamer.SignedInGamers[PlayerIndex.Three].Gamertag.ToString();
+                        this.playerNames[2] = Gamer.SignedInGamers[PlayerIndex.Three].Gamertag;
                     }
                     else
                     {
@@ -384,7 +382,7 @@ namespace IronCore4Player
                 {
                     if (Gamer.SignedInGamers[PlayerIndex.Four] != null)
                     {
-                        this.playerNames[3] = Gamer.SignedInGamers[PlayerIndex.Four].Gamertag.ToString();
+                        this.playerNames[3] = Gamer.SignedInGamers[PlayerIndex.Four].Gamertag;
                     }
                     else
                     {

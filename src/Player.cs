@@ -192,8 +192,7 @@ namespace IronCore4Player
 
         public void Update(PlayerIndex playerIndex, GameTime gameTime)
         {
-            int playerIndexInt = (int)playerIndex;
-            CurrentGamePadState = GamePad.GetState((PlayerIndex)playerIndexInt);
+            CurrentGamePadState = GamePad.GetState(playerIndex);
 
             if (isDestroyed == false)
             {
@@ -361,7 +360,7 @@ namespace IronCore4Player
 
                 spriteBatch.Draw(shieldTexture, position, null,
                     Color.White, rotation,
-                    new Vector2(shieldTexture.Width / 2, shieldTexture.Height / 2),
+                    shieldOrigin,
                     1.0f, SpriteEffects.None, 0.9f);
 
                 spriteBatch.End();
@@ -374,7 +373,7 @@ namespace IronCore4Player
                 //draw a temporary halo behind the ship
                 spriteBatch.Draw(shieldTexture, position, null,
                     Color.White, rotation,
-                    new Vector2(shieldOrigin.X, shieldOrigin.Y),
+                    shieldOrigin,
                     scale, SpriteEffects.None, 1.0f);
 
                 spriteBatch.End();

@@ -44,7 +44,7 @@ namespace IronCore4Player
 
         protected override void InitializeParticle(Particle p, Vector2 where)
         {
-            base.InitializeParticle(p, @where);
+            base.InitializeParticle(p, where);
             // The sparks stop where they die, so the trail stays behind the ship.
             p.Acceleration = -p.Velocity / p.Lifetime;
         }

@@ -45,7 +45,7 @@ namespace IronCore4Player
 
         protected override void InitializeParticle(Particle p, Vector2 where)
         {
-            base.InitializeParticle(p, @where);
+            base.InitializeParticle(p, where);
             // Slows each particle linearly to a stop over its lifetime.
             p.Acceleration = -p.Velocity / p.Lifetime;
         }
