@@ -112,7 +112,7 @@ namespace IronCore4Player
         {
             // The overlay covers a fixed 1280x720 area. Alpha 0 leaves it transparent and 1 makes
             // it fully black.
-            spriteBatch.Draw(ScreenManager.blankTexture, new Rectangle(0, 0, 1280, 720), Color.Black * alpha);
+            spriteBatch.Draw(ScreenManager.blankTexture, Game1.SCREEN_RECT, Color.Black * alpha);
         }
     }
 }

@@ -402,7 +402,7 @@ namespace IronCore4Player
         /// </summary>
         public void FadeBackBufferToBlack(SpriteBatch spriteBatch, float alpha)
         {
-            spriteBatch.Draw(ScreenManager.blankTexture, new Rectangle(0, 0, 1280, 720), Color.Black * alpha);
+            spriteBatch.Draw(ScreenManager.blankTexture, Game1.SCREEN_RECT, Color.Black * alpha);
         }
 
         public enum ScreenState

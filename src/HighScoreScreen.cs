@@ -266,7 +266,7 @@ namespace IronCore4Player
         /// <param name="spriteBatch">SpriteBatch to draw the overlay on</param>
         public void FadeBackBufferToBlack(SpriteBatch spriteBatch, float alpha)
         {
-            spriteBatch.Draw(ScreenManager.blankTexture, new Rectangle(0, 0, 1280, 720),
+            spriteBatch.Draw(ScreenManager.blankTexture, Game1.SCREEN_RECT,
                 Color.Black * alpha);
         }
 

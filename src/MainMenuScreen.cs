@@ -519,7 +519,7 @@ namespace IronCore4Player
         {
             // Covers the whole 1280x720 screen. Color.Black * alpha scales every channel, so alpha
             // 0.5 gives half-transparent black.
-            spriteBatch.Draw(ScreenManager.blankTexture, new Rectangle(0, 0, 1280, 720),
+            spriteBatch.Draw(ScreenManager.blankTexture, Game1.SCREEN_RECT,
                 Color.Black * alpha);
         }
 

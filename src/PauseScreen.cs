@@ -465,7 +465,7 @@ namespace IronCore4Player
         {
             // The quad covers a fixed 1280 by 720 area. Black multiplied by alpha gives a
             // see-through black, fully clear at 0 and solid at 1.
-            spriteBatch.Draw(ScreenManager.blankTexture, new Rectangle(0, 0, 1280, 720), Color.Black * alpha);
+            spriteBatch.Draw(ScreenManager.blankTexture, Game1.SCREEN_RECT, Color.Black * alpha);
         }
 
         /// <summary>

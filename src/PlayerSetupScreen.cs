@@ -79,7 +79,7 @@ namespace IronCore4Player
             nameFont = Game.Content.Load<SpriteFont>("Fonts/font22");
             countFont = Game.Content.Load<SpriteFont>("Fonts/font32");
             background = Game.Content.Load<Texture2D>("Backgrounds/background");
-            fullScreenRect = new Rectangle(0, 0, 1280, 720);
+            fullScreenRect = Game1.SCREEN_RECT;
             setupBar = new BasicObject(Game, "Sprites/playerSetupBar");
             setupBar.position = new Vector2(0, 559);
             startingBar = new BasicObject(Game, "Sprites/startingSetupBar");
@@ -807,7 +807,7 @@ namespace IronCore4Player
 
         public void FadeBackBufferToBlack(SpriteBatch spriteBatch, float alpha)
         {
-            spriteBatch.Draw(ScreenManager.blankTexture, new Rectangle(0, 0, 1280, 720), Color.Black * alpha);
+            spriteBatch.Draw(ScreenManager.blankTexture, Game1.SCREEN_RECT, Color.Black * alpha);
         }
 
         /// <summary>
