@@ -9,7 +9,7 @@ using static IronCore4Player.Tests.Steps;
 namespace IronCore4Player.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on, run through the game's own screens and objects.
+    /// The rules that play rests on, run through the game's own screens and objects.
     /// </summary>
     public class RuleTests
     {

@@ -12,11 +12,11 @@ using static IronCore4Player.Tests.Steps;
 namespace IronCore4Player.Tests
 {
     /// <summary>
-    /// One test a job of the game, each played through the pads as a player would.
+    /// One test for each thing the game does, each played through the pads as a player would.
     /// </summary>
-    public class JobTests : IDisposable
+    public class PlayThroughTests : IDisposable
     {
-        public JobTests()
+        public PlayThroughTests()
         {
             Guide.IsTrialMode = true;
         }
